@@ -46,6 +46,7 @@ public class NewObjectPoolScript : MonoBehaviour {
             int rnd = UnityEngine.Random.Range(0, pooledObject.Length);
 
             GameObject obj = (GameObject)Instantiate(pooledObject[rnd]);
+            obj.transform.parent = transform;
             pooledObjects.Add(obj);
 			return obj;
 		}
