@@ -14,11 +14,11 @@ public class MapScroller : MonoBehaviour {
 
     void ScrollUp()
     {
-        transform.Translate(Vector3.up * -1.5f);
+        transform.Translate(Vector3.up * 1.5f);
 
-        if (transform.position.y <= -14.4f)
+        if (transform.position.y >= 13.0f)
         {
-            transform.position = new Vector3(transform.position.x, 13.0f, transform.position.z);
+            transform.position = new Vector3(transform.position.x, -14.4f, transform.position.z);
         }
     }
 }

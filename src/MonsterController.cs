@@ -68,11 +68,15 @@ public class MonsterController : MonoBehaviour {
     void DestroyTurnCount() {
         dTurn -= 1;
 
-        // The counter is reset before the object is pooled again, so reuse starts with a full
-        // count.
+        // The counters and the dead state are reset before the object is pooled again, so reuse
+        // starts with full counts and a live, visible monster.
         if (dTurn <= 0) {
             gameObject.SetActive(false);
             dTurn = destoryTurn;
+            turn = setTurn;
+            sprite.enabled = true;
+            coll.enabled = true;
+            die = false;
         }
     }
 

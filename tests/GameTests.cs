@@ -77,6 +77,9 @@ public class GameTests {
         }
         Run("down"); // gone, or fired again from the pool
         Assert.True(!monster.activeInHierarchy || monster.transform.position.y == 3f);
+        Fire();
+        Run("down");
+        Assert.False(mark.activeInHierarchy);
     }
 
     [Fact]
@@ -88,6 +91,9 @@ public class GameTests {
         Run("up", "up", "up", "up");
         Assert.Equal(("{001}}", true, false), (game.kill.text, monster.activeInHierarchy, game.gameOver));
         Assert.False(monster.GetComponent<SpriteRenderer>().enabled || monster.GetComponent<BoxCollider2D>().enabled);
+        Run("up", "up", "up", "up");
+        Fire();
+        Assert.True(monster.GetComponent<SpriteRenderer>().enabled && monster.GetComponent<BoxCollider2D>().enabled);
         game = Game();
         Fire();
         Run("down", "up", "up", "up", "up", "up");
@@ -161,12 +167,14 @@ public class GameTests {
     }
 
     [Fact]
-    public void RoadTileWrapsToTheTop() {
+    public void RoadTileWrapsAtBothEnds() {
         Game();
         GameObject road = Find("road1");
         road.transform.position = new Vector3(0, -13.5f, 0);
         Run("up");
         Assert.Equal(13f, road.transform.position.y);
+        Run("down");
+        Assert.Equal(-14.4f, road.transform.position.y);
     }
 
     [Fact]
